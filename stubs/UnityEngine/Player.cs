@@ -24,6 +24,7 @@ namespace UnityEngine {
     static List<Component> s_sleeping;
     internal static string s_sceneToLoad;
     static string s_scene;
+    static GameObject s_hovered;
 
     public static void Register(string _scene, Action _builder) {
       s_builders[_scene] = _builder;
@@ -146,39 +147,63 @@ namespace UnityEngine {
       return Active().Where(_object => _object.name.Contains(_name)).Skip(_n - 1).FirstOrDefault();
     }
 
-    // Sends a mouse message to the scripts of an object with an enabled collider.
-    static bool Mouse(GameObject _object, string _message) {
-      if (_object == null || !_object.m_components.OfType<Collider2D>().Any(_collider => _collider.enabled)) {
-        return false;
-      }
+    static bool TakesMouse(GameObject _object) {
+      return _object != null && _object.m_components.OfType<Collider2D>().Any(_collider => _collider.enabled);
+    }
+
+    static bool Send(GameObject _object, string _message) {
       _object.m_components.OfType<MonoBehaviour>().ToList().ForEach(_behaviour => _behaviour.Send(_message));
       Frame();
       return true;
     }
 
-    // A click invokes a button, else reaches a collider; false when nothing takes it.
+    // A click invokes a button, else reaches an enabled collider; false when nothing takes it.
     public static bool Click(string _name, int _n = 1) {
-      Button button = Find(_name, _n)?.GetComponent<Button>();
+      GameObject clicked = Find(_name, _n);
+      Button button = clicked?.GetComponent<Button>();
       if (button == null) {
-        return Mouse(Find(_name, _n), "OnMouseUpAsButton");
+        return TakesMouse(clicked) && Send(clicked, "OnMouseUpAsButton");
       }
       button.onClick.Invoke();
       Frame();
       return true;
     }
 
+    // The mouse is over one object at a time; moving onto another leaves the old one.
     public static bool Hover(string _name, int _n = 1) {
-      return Mouse(Find(_name, _n), "OnMouseEnter");
+      GameObject hovered = Find(_name, _n);
+      if (!TakesMouse(hovered)) {
+        return false;
+      }
+      if (s_hovered != null) {
+        Send(s_hovered, "OnMouseExit");
+      }
+      s_hovered = hovered;
+      return Send(hovered, "OnMouseEnter");
     }
 
+    // Leaves the hovered object, even one whose collider went off meanwhile.
     public static bool Leave(string _name, int _n = 1) {
-      return Mouse(Find(_name, _n), "OnMouseExit");
+      GameObject left = Find(_name, _n);
+      if (left == null || left != s_hovered) {
+        return false;
+      }
+      s_hovered = null;
+      return Send(left, "OnMouseExit");
     }
 
     // The scene, the time, the cursor, then what each active object shows, indented by depth.
     public static string Screen() {
       var screen = new List<string> { $"[{s_scene}] time {Number(Time.time)}s, cursor: {Cursor.s_texture?.name ?? "default"}" };
       foreach (GameObject shown in Active()) {
+        // Positions and turns add up along the hierarchy.
+        int depth = -1;
+        Vector3 position = new Vector3(), turn = new Vector3();
+        for (Transform parent = shown.transform; parent != null; parent = parent.parent) {
+          depth++;
+          position += parent.position;
+          turn += parent.rotation.eulerAngles;
+        }
         var shows = new List<string>();
         foreach (Component component in shown.m_components) {
           switch (component) {
@@ -190,7 +215,7 @@ namespace UnityEngine {
               shows.Add($"image alpha {Number(image.color.a)}{floats}");
               break;
             case SpriteRenderer renderer when renderer.sprite != null:
-              shows.Add($"sprite {renderer.sprite.name} at x {Number(renderer.transform.position.x)} turned {Number(renderer.transform.rotation.eulerAngles.z)}");
+              shows.Add($"sprite {renderer.sprite.name} at x {Number(position.x)} turned {Number(turn.z)}");
               break;
             case Button:
               shows.Add("button");
@@ -200,12 +225,9 @@ namespace UnityEngine {
               break;
           }
         }
-        int depth = 0;
-        for (Transform parent = shown.transform.parent; parent != null; parent = parent.parent) {
-          depth++;
-        }
-        if (shows.Count > 0) {
-          screen.Add(new string(' ', 2 * depth) + shown.name + ": " + string.Join(", ", shows));
+        // Objects that show nothing are named only when they hold active children.
+        if (shows.Count > 0 || shown.transform.m_children.Any(_child => _child.gameObject.m_active)) {
+          screen.Add(new string(' ', 2 * depth) + shown.name + ":" + string.Concat(shows.Select(_show => " " + _show)));
         }
       }
       return string.Join("\n", screen);
