@@ -61,7 +61,7 @@ namespace UnityEngine {
     }
 
     internal static IEnumerable<GameObject> Tree(GameObject _root) {
-      if (!_root.m_active || _root.m_destroyed) {
+      if (!_root.m_active) {
         yield break;
       }
       yield return _root;
@@ -101,13 +101,13 @@ namespace UnityEngine {
       Time.s_frame++;
       List<MonoBehaviour> behaviours = Active().SelectMany(_object => _object.m_components).OfType<MonoBehaviour>().ToList();
       foreach (MonoBehaviour behaviour in behaviours.Where(_behaviour => !_behaviour.m_started)) {
-        if (behaviour.enabled && !behaviour.m_destroyed) {
+        if (behaviour.enabled) {
           behaviour.m_started = true;
           behaviour.Send("Start");
         }
       }
       foreach (MonoBehaviour behaviour in behaviours) {
-        if (behaviour.enabled && behaviour.m_started && !behaviour.m_destroyed) {
+        if (behaviour.enabled && behaviour.m_started) {
           behaviour.Send("Update");
         }
       }
