@@ -20,8 +20,9 @@ public class AlternativeDialogTrigger : MonoBehaviour {
   }
 
   private void OnMouseUpAsButton() {
-    // A click never replaces a side dialog that is already open; it must be closed first.
-    if (dialog != null && m_dialogManager.GetAlternativeDialog() == null) {
+    // A click never replaces a side dialog that is already open; it must be closed first. Nor does
+    // it open one once the game is ending.
+    if (dialog != null && m_dialogManager.GetAlternativeDialog() == null && !m_dialogManager.IsEnded()) {
       m_dialogManager.SetAlternativeDialog(dialog);
     }
   }

@@ -99,6 +99,8 @@ public class GameTests {
     Player.Click("DialogPanel");
     Player.Click("Choice", 3);
     Assert.DoesNotContain("warning", Log(() => Player.Click("DialogPanel")));
+    Player.Click("Musician");
+    Assert.Null(manager.GetAlternativeDialog());
     Player.Run(4.0f);
     Assert.Equal(0.0f, manager.pinkBlackout.blackout.color.a, 2);
     Player.Run(2.0f);
