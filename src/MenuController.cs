@@ -25,7 +25,7 @@ public class MenuController : MonoBehaviour {
     });
     creditsButton.onClick.AddListener(() => {
       if (!m_transitioning) {
-        StartCoroutine(StarCreditsSequence());
+        StartCoroutine(StartCreditsSequence());
       }
     });
   }
@@ -48,7 +48,7 @@ public class MenuController : MonoBehaviour {
     m_transitioning = false;
     SceneManager.LoadScene("main");
   }
-  private IEnumerator StarCreditsSequence() {
+  private IEnumerator StartCreditsSequence() {
     m_transitioning = true;
     FindObjectOfType<Blackout>().Trigger(true, blackoutFadeTime);
     yield return new WaitForSeconds(blackoutFadeTime);
