@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // #GameTests
-// One test for each job of the game, played through the example's scenes, then the rules they rest on.
+// One test for each thing the game does, played through the example's scenes, then the rules they rest on.
 public class GameTests {
   static string Screen => Player.Screen();
 
